@@ -121,8 +121,7 @@ namespace FiveInARow.Tests
         [Fact]
         public void EveryImageShownIsInTheBuildOutput()
         {
-            Canvas layoutRoot = (Canvas)Page.Content;
-            string[] start = layoutRoot.Children.Select(cell => ((BitmapImage)((Canvas)cell).Background.ImageSource).UriSource.OriginalString).ToArray();
+            string[] start = Enumerable.Range(0, 225).Select(n => Shows(n / 15, n % 15)).ToArray();
             Play("7,7 7,8");
             foreach (string uri in start.Concat(new[] { Shows(7, 7), Shows(7, 8) }))
                 Assert.True(File.Exists(Path.Combine(AppContext.BaseDirectory, uri)), uri);
