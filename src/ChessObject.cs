@@ -12,7 +12,7 @@ namespace FiveInARow
     {
         public event RoutedEventHandler ObjectClick; 
         private Canvas imgContainer;
-        private bool isPrevious;
+        private bool isBlack;
         private bool isFill;
 
         public Canvas ImgContainer
@@ -20,10 +20,10 @@ namespace FiveInARow
             get { return imgContainer; }
             set { imgContainer = value; }
         }
-        public bool IsPrevious
+        public bool IsBlack
         {
-            get { return isPrevious;  }
-            set { isPrevious = value; }
+            get { return isBlack;  }
+            set { isBlack = value; }
         }
         public bool IsFill
         {
@@ -32,7 +32,7 @@ namespace FiveInARow
         }
 
         /// <summary>
-        /// The canvas must not be null, because its event is subscribed here. IsPrevious keeps its
+        /// The canvas must not be null, because its event is subscribed here. IsBlack keeps its
         /// default false, so only IsFill tells an empty cell apart.
         /// </summary>
         public ChessObject(Canvas canvas)

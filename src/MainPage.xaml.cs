@@ -85,16 +85,16 @@ namespace FiveInARow
                 ImageBrush brush = new ImageBrush();
                 brush.ImageSource = new BitmapImage(new Uri("pngs/black.png", UriKind.Relative));
                 currentChess.ImgContainer.Background = brush;
-                // IsPrevious true marks a black stone and false a white one. It only means
-                // something when IsFill is true, because an empty cell also reads false.
-                currentChess.IsPrevious = true;
+                // IsBlack only means something when IsFill is true, because an empty cell also
+                // reads false.
+                currentChess.IsBlack = true;
             }
             else
             {
                 ImageBrush brush = new ImageBrush();
                 brush.ImageSource = new BitmapImage(new Uri("pngs/white.png", UriKind.Relative));
                 currentChess.ImgContainer.Background = brush;
-                currentChess.IsPrevious = false;
+                currentChess.IsBlack = false;
             }
             // IsFill is set before IsOver scans the board, so the stone just placed is counted.
             currentChess.IsFill = true;
@@ -156,7 +156,7 @@ namespace FiveInARow
                         // empty cell, the other colour or the board edge ends that direction. Five
                         // is reached on step 4, for example (3,3) through (7,7). A longer line
                         // also wins, because the walk stops at five.
-                        if (arrayChessChild[i, j].IsPrevious)
+                        if (arrayChessChild[i, j].IsBlack)
                         {
                             count = 1;
                             loop = 1;
@@ -168,12 +168,12 @@ namespace FiveInARow
                                 {
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j].IsPrevious != true || arrayChessChild[i + loop, j].IsFill != true)
+                                if (arrayChessChild[i + loop, j].IsBlack != true || arrayChessChild[i + loop, j].IsFill != true)
                                 {
                                     count = 1;
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j].IsFill == true && arrayChessChild[i + loop, j].IsPrevious == true)
+                                if (arrayChessChild[i + loop, j].IsFill == true && arrayChessChild[i + loop, j].IsBlack == true)
                                     count++;
                                 if (count == 5)
                                     return 1;
@@ -189,12 +189,12 @@ namespace FiveInARow
                                 {
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j + loop].IsPrevious != true || arrayChessChild[i + loop, j + loop].IsFill != true)
+                                if (arrayChessChild[i + loop, j + loop].IsBlack != true || arrayChessChild[i + loop, j + loop].IsFill != true)
                                 {
                                     count = 1;
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j + loop].IsFill == true && arrayChessChild[i + loop, j + loop].IsPrevious == true)
+                                if (arrayChessChild[i + loop, j + loop].IsFill == true && arrayChessChild[i + loop, j + loop].IsBlack == true)
                                     count++;
                                 if (count == 5)
                                     return 1;
@@ -210,12 +210,12 @@ namespace FiveInARow
                                 {
                                     break;
                                 }
-                                if (arrayChessChild[i, j + loop].IsPrevious != true || arrayChessChild[i, j + loop].IsFill != true)
+                                if (arrayChessChild[i, j + loop].IsBlack != true || arrayChessChild[i, j + loop].IsFill != true)
                                 {
                                     count = 1;
                                     break;
                                 }
-                                if (arrayChessChild[i, j + loop].IsFill == true && arrayChessChild[i, j + loop].IsPrevious == true)//横向判断
+                                if (arrayChessChild[i, j + loop].IsFill == true && arrayChessChild[i, j + loop].IsBlack == true)//横向判断
                                     count++;
                                 if (count == 5)
                                     return 1;
@@ -233,12 +233,12 @@ namespace FiveInARow
                                 {
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j - loop].IsPrevious != true || arrayChessChild[i + loop, j - loop].IsFill != true)
+                                if (arrayChessChild[i + loop, j - loop].IsBlack != true || arrayChessChild[i + loop, j - loop].IsFill != true)
                                 {
                                     count = 1;
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j - loop].IsFill == true && arrayChessChild[i + loop, j - loop].IsPrevious == true)
+                                if (arrayChessChild[i + loop, j - loop].IsFill == true && arrayChessChild[i + loop, j - loop].IsBlack == true)
                                     count++;
                                 if (count == 5)
                                     return 1;
@@ -247,7 +247,7 @@ namespace FiveInARow
                         }
                         else
                         {
-                            // Mirrors the black branch with IsPrevious false. The IsFill test is
+                            // Mirrors the black branch with IsBlack false. The IsFill test is
                             // what keeps empty cells, which also read false, out of the count.
                             count = 1;
                             loop = 1;
@@ -258,12 +258,12 @@ namespace FiveInARow
                                 {
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j].IsPrevious != false || arrayChessChild[i + loop, j].IsFill != true)
+                                if (arrayChessChild[i + loop, j].IsBlack != false || arrayChessChild[i + loop, j].IsFill != true)
                                 {
                                     count = 1;
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j].IsFill == true && arrayChessChild[i + loop, j].IsPrevious == false)
+                                if (arrayChessChild[i + loop, j].IsFill == true && arrayChessChild[i + loop, j].IsBlack == false)
                                     count++;
                                 if (count == 5)
                                     return 0;
@@ -279,12 +279,12 @@ namespace FiveInARow
                                 {
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j + loop].IsPrevious != false || arrayChessChild[i + loop, j + loop].IsFill != true)
+                                if (arrayChessChild[i + loop, j + loop].IsBlack != false || arrayChessChild[i + loop, j + loop].IsFill != true)
                                 {
                                     count = 1;
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j + loop].IsFill == true && arrayChessChild[i + loop, j + loop].IsPrevious == false)
+                                if (arrayChessChild[i + loop, j + loop].IsFill == true && arrayChessChild[i + loop, j + loop].IsBlack == false)
                                     count++;
                                 if (count == 5)
                                     return 0;
@@ -300,12 +300,12 @@ namespace FiveInARow
                                 {
                                     break;
                                 }
-                                if (arrayChessChild[i, j + loop].IsPrevious != false || arrayChessChild[i, j + loop].IsFill != true)
+                                if (arrayChessChild[i, j + loop].IsBlack != false || arrayChessChild[i, j + loop].IsFill != true)
                                 {
                                     count = 1;
                                     break;
                                 }
-                                if (arrayChessChild[i, j + loop].IsFill == true && arrayChessChild[i, j + loop].IsPrevious == false)//横向判断
+                                if (arrayChessChild[i, j + loop].IsFill == true && arrayChessChild[i, j + loop].IsBlack == false)//横向判断
                                     count++;
                                 if (count == 5)
                                     return 0;
@@ -321,12 +321,12 @@ namespace FiveInARow
                                 {
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j - loop].IsPrevious != false || arrayChessChild[i + loop, j - loop].IsFill != true)
+                                if (arrayChessChild[i + loop, j - loop].IsBlack != false || arrayChessChild[i + loop, j - loop].IsFill != true)
                                 {
                                     count = 1;
                                     break;
                                 }
-                                if (arrayChessChild[i + loop, j - loop].IsFill == true && arrayChessChild[i + loop, j - loop].IsPrevious == false)
+                                if (arrayChessChild[i + loop, j - loop].IsFill == true && arrayChessChild[i + loop, j - loop].IsBlack == false)
                                     count++;
                                 if (count == 5)
                                     return 0;
