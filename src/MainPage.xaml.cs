@@ -43,8 +43,7 @@ namespace FiveInARow
                     Canvas canvas = new Canvas();
 
                     ImageBrush brush = new ImageBrush();
-                    ImageSource source = new BitmapImage(FindImg(i, j));
-                    brush.ImageSource = source;
+                    brush.ImageSource = new BitmapImage(FindImg(i, j));
                     canvas.Background = brush ;
 
                     canvas.Width = 40;
